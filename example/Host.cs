@@ -93,6 +93,14 @@ public static class Host
     {
         clicks.Clear();
         shown.Clear();
+        shown.Add(new GameObject("Board"));
+        shown[0].AddComponent<TextMeshProUGUI>();
+        Minmax minmax = new GameObject("Minmax").AddComponent<Minmax>();
+        for (int i = 0; i < 36; i++)
+        {
+            int cell = i;
+            clicks[cell.ToString()] = (null, () => minmax.Play(cell));
+        }
     }
 
     /// <summary>

@@ -16,6 +16,88 @@ public class Minmax : MonoBehaviour
     /// </summary>
     int depthMax = 2;
 
+    Node current = new Node();
+    /// <summary>
+    /// As the menus save it: 0 is solo against the computer, 1 two players, 2 computer play.
+    /// </summary>
+    int mode;
+    bool gameOver = false;
+    TextMeshProUGUI boardText;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        mode = PlayerPrefs.GetInt("Mode");
+        if (mode == 0)
+        {
+            depthMax = PlayerPrefs.GetInt("Difficulty");
+        }
+        boardText = GameObject.Find("Board").GetComponent<TextMeshProUGUI>();
+        boardText.text = current.ToString();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // The computer is X in solo and plays both sides in computer play, one move a frame.
+        if (!gameOver && ComputerToPlay())
+        {
+            Node root = new Node();
+            Array.Copy(current.board, root.board, 36);
+            root.isAITurn = current.isAITurn;
+
+            GenerateTreeAlphaBeta(root, depthMax, int.MinValue, int.MaxValue);
+            foreach (Node child in root.children)
+            {
+                if (child.value == root.value)
+                {
+                    Play(child.indexCaseModified, true);
+                    break;
+                }
+            }
+        }
+    }
+
+    bool ComputerToPlay()
+    {
+        return mode == 2 || (mode == 0 && current.isAITurn);
+    }
+
+    /// <summary>
+    /// What each cell button calls, with the row-major cell index; ignored while the computer is
+    /// to play.
+    /// </summary>
+    public void Play(int index)
+    {
+        Play(index, false);
+    }
+
+    void Play(int index, bool computer)
+    {
+        int i = index / 6;
+        int j = index % 6;
+        if (gameOver || computer != ComputerToPlay() || current.board[i, j] != Node.State.Empty)
+        {
+            return;
+        }
+
+        current.board[i, j] = current.isAITurn ? Node.State.AI : Node.State.Opponent;
+        current.isAITurn = !current.isAITurn;
+        boardText.text = current.ToString();
+
+        Node.State winner = current.IsAligned();
+        if (winner != Node.State.Empty)
+        {
+            gameOver = true;
+            boardText.text += (winner == Node.State.AI ? "X" : "O") + " wins";
+        }
+        else if (current.IsFull())
+        {
+            gameOver = true;
+            boardText.text += "The board is full";
+        }
+    }
+
     void GenerateTree(Node node, int depth)
     {
         // A finished board is a leaf even above the depth limit, so search stops once a line is
@@ -296,7 +378,8 @@ public class Minmax : MonoBehaviour
         if (node.isAITurn)
         {
             int value = int.MinValue;
-            for (int i = 0; i < 6; i++)
+            // A cutoff leaves both loops, so no later row is searched.
+            for (int i = 0; i < 6 && beta > alpha; i++)
             {
                 for (int j = 0; j < 6; j++)
                 {
@@ -316,8 +399,6 @@ public class Minmax : MonoBehaviour
                         int res = GenerateTreeAlphaBeta(newNode, depth - 1, alpha, beta);
                         value = Math.Max(value, res);
                         alpha = Math.Max(alpha, value);
-                        // This break leaves only the inner column loop; the row loop carries on
-                        // with the next row.
                         if (beta <= alpha)
                             break;
                     }
@@ -329,7 +410,7 @@ public class Minmax : MonoBehaviour
         else
         {
             int value = int.MaxValue;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < 6 && beta > alpha; i++)
             {
                 for (int j = 0; j < 6; j++)
                 {
