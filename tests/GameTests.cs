@@ -11,10 +11,7 @@ public class GameTests
         Host.Start();
         Host.Run(9);
         foreach (string button in buttons)
-        {
-            Assert.True(Host.Click(button), button);
-            Host.Run(2);
-        }
+            MenuTests.Click(button);
         Assert.Equal("Game", PlayerLoop.sceneName);
     }
 

@@ -9,7 +9,7 @@ using Xunit;
 
 public class MenuTests
 {
-    static void Click(string button)
+    internal static void Click(string button)
     {
         Assert.True(Host.Click(button), button);
         Host.Run(2);
