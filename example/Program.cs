@@ -9,9 +9,10 @@ string line;
 while (!PlayerLoop.quitRequested && (line = Console.ReadLine()) != null)
 {
     string scene = PlayerLoop.sceneName;
-    if (!Host.Click(line.Trim()))
+    string command = line.Trim();
+    if (!Host.Click(command))
     {
-        Console.WriteLine($"No button \"{line.Trim()}\" on screen.");
+        Console.WriteLine($"No button \"{command}\" on screen.");
         continue;
     }
     if (PlayerLoop.quitRequested)

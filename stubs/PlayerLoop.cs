@@ -34,7 +34,8 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            foreach (MonoBehaviour behaviour in Behaviours())
+            List<MonoBehaviour> behaviours = Behaviours();
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
                 {
@@ -42,7 +43,7 @@ namespace UnityEngine
                     Call(behaviour, "Start");
                 }
             }
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour.started && behaviour.gameObject.activeInHierarchy)
                     Call(behaviour, "Update");
