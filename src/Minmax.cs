@@ -338,7 +338,7 @@ public class Minmax : MonoBehaviour
         }
     }
 
-    int NigaMax(Node node, int alpha, int beta)
+    int NegaMax(Node node, int alpha, int beta)
     {
         if(node.children.Count == 0)
         {
@@ -351,7 +351,7 @@ public class Minmax : MonoBehaviour
         {
             // Negamax form: the child's score is negated and the window is swapped and negated, so
             // one branch serves both sides.
-            value = Mathf.Max(value, -NigaMax(child, -beta, -alpha));
+            value = Mathf.Max(value, -NegaMax(child, -beta, -alpha));
 
             if (value >= beta)
             {
