@@ -145,11 +145,9 @@ public class Node
 
     public int Evaluate(int depth)
     {
-        State n = IsAligned();
-
         // A win scores 100 plus depth for AI or minus 100 minus depth for Opponent, plus any
         // bonus: at depth 1 with bonus 4 that is -97.
-        switch (n) {
+        switch (IsAligned()) {
             case State.AI:
                 return 100 + depth;
             case State.Opponent:
